@@ -39,6 +39,7 @@ namespace BelbeNo.Modules.MfStockChart
                 HttpWebResponse hwrs = (HttpWebResponse)wr.GetResponse();
                 System.IO.StreamReader srs = new System.IO.StreamReader(hwrs.GetResponseStream(), Encoding.ASCII);
                 strText = srs.ReadLine().Replace("\"", "");
+                hwrs.Close();
                 string s = strText.ToString();
                 string[] s2 = s.Split(',');
 
