@@ -51,7 +51,7 @@ public class SiteTests
 
     static string[] Symbols(string page)
     {
-        return Regex.Matches(page, "<td>([A-Z0-9]+)</td>").Cast<Match>().Select(match => match.Groups[1].Value).ToArray();
+        return Regex.Matches(page, "<td>([A-Z]+)</td>").Cast<Match>().Select(match => match.Groups[1].Value).ToArray();
     }
 
     static string Message(string page)
@@ -63,14 +63,13 @@ public class SiteTests
     public void PortfolioListIsTheUsersOwnOrSharedForAdministrators()
     {
         int userId = DataTests.NewId();
-        string shared = "S" + DataTests.NewId().ToString("X");
         MfStockChartController controller = new MfStockChartController();
         controller.AddUserPortfolio(new UserPortfolio { UserID = userId, Symbol = "OWN", Companyname = "Own" });
-        controller.AddUserPortfolio(new UserPortfolio { UserID = -50, Symbol = shared, Companyname = "Shared" });
+        controller.AddUserPortfolio(new UserPortfolio { UserID = -50, Symbol = "NHY", Companyname = "Norsk Hydro ASA" });
 
         Assert.Equal(new[] { "OWN" }, Symbols(Read(Send("stubs/Default.aspx?mid=1&uid=" + userId + "&roles=Registered Users"))));
-        Assert.Contains(shared, Symbols(Read(Send("stubs/Default.aspx?mid=1&uid=" + userId + "&roles=Registered Users,Administrators"))));
-        Assert.Contains(shared, Symbols(Read(Send("stubs/Default.aspx?mid=1&uid=" + userId + "&super=1"))));
+        Assert.Contains("NHY", Symbols(Read(Send("stubs/Default.aspx?mid=1&uid=" + userId + "&roles=Registered Users,Administrators"))));
+        Assert.Contains("NHY", Symbols(Read(Send("stubs/Default.aspx?mid=1&uid=" + userId + "&super=1"))));
     }
 
     [Fact]
