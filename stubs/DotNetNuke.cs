@@ -176,18 +176,14 @@ namespace DotNetNuke.Services.Search
 {
     public class SearchItemInfo
     {
-        public string Title, Description, SearchKey, Content, GUID;
-        public int Author, ModuleId;
+        public string Content, GUID;
+        public int Author;
         public DateTime PubDate;
 
         public SearchItemInfo(string Title, string Description, int Author, DateTime PubDate, int ModuleID, string SearchKey, string Content, string Guid)
         {
-            this.Title = Title;
-            this.Description = Description;
             this.Author = Author;
             this.PubDate = PubDate;
-            this.ModuleId = ModuleID;
-            this.SearchKey = SearchKey;
             this.Content = Content;
             this.GUID = Guid;
         }
