@@ -80,6 +80,10 @@ public class SiteTests
         Assert.Contains("color:Green;\">Successfully Added", page);
         Assert.Contains("<td>AAPL</td><td>Apple Inc.</td>", page);
 
+        // The '#' ends the quote URL before its fields, so the service answers a line without a comma.
+        page = Read(PostBack(url, page, "module$autocomplete", "AAPL#", "module$btnAdd", "Add"));
+        Assert.Contains("color:Red;\">Symbol can't be added !!!", page);
+
         page = Read(PostBack(url, page, "module$autocomplete", "nosuch", "module$btnAdd", "Add"));
         Assert.Equal("Invalid Symbol !!!!", Message(page));
         page = Read(PostBack(url, page, "module$autocomplete", "AAPL", "module$btnAdd", "Add"));
@@ -139,6 +143,12 @@ public class SiteTests
         Assert.Matches("<div id='tabs[-0-9a-f]+'><ul><li><a href='#tabId-1'>Opening hours</a></li><li><a href='#tabId-2'>Delivery</a></li>"
             + "<li><a href='#tabId-3'>Returns</a></li></ul> <div id='tabId-1'>", Read(Send("stubs/Macro.aspx?settingNodeId=1003")));
         Assert.DoesNotContain("tabs", Read(Send("stubs/Macro.aspx")));
+
+        // Pages rendered at the same time each hold only their own tabs.
+        ServicePointManager.DefaultConnectionLimit = 8;
+        string[] pages = Enumerable.Range(0, 160).AsParallel().AsOrdered().WithDegreeOfParallelism(8)
+            .Select(i => Read(Send("stubs/Macro.aspx?settingNodeId=" + (1002 + i % 2)))).ToArray();
+        Assert.All(Enumerable.Range(0, pages.Length), i => Assert.Equal(2 + i % 2, Regex.Matches(pages[i], "<li>").Count));
     }
 
     [Fact]

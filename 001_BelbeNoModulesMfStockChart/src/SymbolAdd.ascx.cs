@@ -36,10 +36,11 @@ namespace BelbeNo.Modules.MfStockChart
             {
                 string url = "http://download.finance.yahoo.com/d/quotes.csv?s=" + str + "&f=nd1";
                 HttpWebRequest wr = (HttpWebRequest)WebRequest.Create(url);
-                HttpWebResponse hwrs = (HttpWebResponse)wr.GetResponse();
-                System.IO.StreamReader srs = new System.IO.StreamReader(hwrs.GetResponseStream(), Encoding.ASCII);
-                strText = srs.ReadLine().Replace("\"", "");
-                hwrs.Close();
+                using (HttpWebResponse hwrs = (HttpWebResponse)wr.GetResponse())
+                using (System.IO.StreamReader srs = new System.IO.StreamReader(hwrs.GetResponseStream(), Encoding.ASCII))
+                {
+                    strText = srs.ReadLine().Replace("\"", "");
+                }
                 string s = strText.ToString();
                 string[] s2 = s.Split(',');
 
@@ -83,6 +84,8 @@ namespace BelbeNo.Modules.MfStockChart
             }
             catch
             {
+                lblMessage.ForeColor = Color.Red;
+                lblMessage.Text = "Symbol can't be added !!!";
             }
             GetData();
         }
@@ -110,6 +113,8 @@ namespace BelbeNo.Modules.MfStockChart
             
             catch
             {
+                lblMessage.ForeColor = Color.Red;
+                lblMessage.Text = "Symbol can't be deleted !!!";
             }
         }
 

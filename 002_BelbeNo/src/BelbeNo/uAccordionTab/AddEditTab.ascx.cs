@@ -32,20 +32,16 @@ namespace BelbeNo.uAccordionTab
         public string width = string.Empty;
         public string selectedIndexText = string.Empty;
         public string tabSelector = string.Empty;
-        /// <summary>
-        /// Static, so shared by every instance and request in the application; Page_Load clears it
-        /// before building, and concurrent requests can interleave their markup.
-        /// </summary>
-        public static string tabHeader = string.Empty;
-        public static string tabContentBody = string.Empty;
+        public string tabHeader = string.Empty;
+        public string tabContentBody = string.Empty;
         protected void Page_Load(object sender, EventArgs e)
         {
 
             string contentNodeId = string.Empty;
             string dataTypeSelectedValue = string.Empty;
             // Cleared on every load so headers from an earlier render are not repeated.
-            AddEditTab.tabHeader = string.Empty;
-            AddEditTab.tabContentBody = string.Empty;
+            this.tabHeader = string.Empty;
+            this.tabContentBody = string.Empty;
             int i = 1;
             Document settingNode;
 
