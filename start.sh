@@ -6,15 +6,15 @@ set -e
 cd "$(dirname "$0")"
 root=$(pwd)
 export MONO_IOMAP=all
-dotnet build 001_BelbeNoModulesMfStockChart/src -v q -nologo
-dotnet build 002_BelbeNo/src -v q -nologo
+dotnet build BelbeNo.Modules.MfStockChart -v q -nologo
+dotnet build BelbeNo -v q -nologo
 mcs -out:bin/Services.exe stubs/Services.cs
 
 service mariadb start
 mariadb -e "CREATE DATABASE IF NOT EXISTS mfstockchart;
   CREATE USER IF NOT EXISTS mfstockchart@localhost IDENTIFIED BY 'mfstockchart';
   GRANT ALL ON mfstockchart.* TO mfstockchart@localhost;"
-mariadb mfstockchart < 001_BelbeNoModulesMfStockChart/src/MfStockChart.sql
+mariadb mfstockchart < BelbeNo.Modules.MfStockChart/MfStockChart.sql
 
 pkill -f 'Services.exe|fastcgi-mono-server4' || true
 [ -f /tmp/site-nginx.pid ] && nginx -c /tmp/site-nginx.conf -s stop || true

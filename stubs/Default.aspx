@@ -6,7 +6,7 @@
     protected void Page_Init(object sender, EventArgs e)
     {
         DotNetNuke.Entities.Modules.PortalModuleBase module = (DotNetNuke.Entities.Modules.PortalModuleBase)LoadControl(
-            "~/001_BelbeNoModulesMfStockChart/src/" + (Request["ctl"] == "Edit" ? "EditMfStockChart" : "SymbolAdd") + ".ascx");
+            "~/BelbeNo.Modules.MfStockChart/" + (Request["ctl"] == "Edit" ? "EditMfStockChart" : "SymbolAdd") + ".ascx");
         module.ID = "module";
         module.ModuleId = int.Parse(Request["mid"] ?? "1");
         module.UserInfo = new DotNetNuke.Entities.Users.UserInfo();

@@ -3,7 +3,7 @@
 <script runat="server">
     protected void Page_Init(object sender, EventArgs e)
     {
-        BelbeNo.uAccordionTab.AddEditTab tab = (BelbeNo.uAccordionTab.AddEditTab)LoadControl("~/002_BelbeNo/src/BelbeNo/uAccordionTab/AddEditTab.ascx");
+        BelbeNo.uAccordionTab.AddEditTab tab = (BelbeNo.uAccordionTab.AddEditTab)LoadControl("~/BelbeNo/uAccordionTab/AddEditTab.ascx");
         tab.settingNodeId = Request["settingNodeId"];
         form1.Controls.Add(tab);
     }

@@ -154,7 +154,7 @@ public class SiteTests
     [Fact]
     public void AppTestPageLoadsTheUserRecords()
     {
-        using (HttpWebResponse response = Send("002_BelbeNo/src/LanbeVik/AppTestPage.aspx"))
+        using (HttpWebResponse response = Send("BelbeNo/LanbeVik/AppTestPage.aspx"))
         {
             Assert.Equal(HttpStatusCode.OK, response.StatusCode);
         }
