@@ -38,7 +38,7 @@ namespace BelbeNo.Modules.MfStockChart
         public abstract int AddUserPortfolio(int Flag, int UserID, string Symbol,string Companyname);
         public abstract DataTable GetUserPortfolio(int UserID);
         public abstract void DeleteUserPortfolio(int UserPortfolioID);
-        public abstract DataTable GetSymbols(string strCompnayName);
+        public abstract DataTable GetSymbols(string strCompanyName);
         public abstract void mfs_StockSettings(int ModuleID, int iSearch, int idivService1, int idivService);
         public abstract DataTable GetDivSettings(int ModuleID);
         #endregion

@@ -27,8 +27,7 @@ namespace BelbeNo.Modules.MfStockChart
                 try
                 {
                     MfStockChartController objMfStockCharts = new MfStockChartController();
-                    DataTable dt = new DataTable();
-                    dt = objMfStockCharts.GetDivSettings(ModuleId);
+                    DataTable dt = objMfStockCharts.GetDivSettings(ModuleId);
 
                     RadioButtonList.SelectedValue = dt.Rows[0][0].ToString();
                     RadioButtonList1.SelectedValue = dt.Rows[0][1].ToString();

@@ -81,12 +81,12 @@ namespace BelbeNo.Modules.MfStockChart
         
         public override IDataReader GetMfStockCharts(int ModuleId)
         {
-            return (IDataReader)SqlHelper.ExecuteReader(ConnectionString, GetFullyQualifiedName("GetMfStockCharts") , ModuleId);
+            return SqlHelper.ExecuteReader(ConnectionString, GetFullyQualifiedName("GetMfStockCharts") , ModuleId);
         }
         
         public override IDataReader GetMfStockChart(int ModuleId, int ItemId)
         {
-            return (IDataReader)SqlHelper.ExecuteReader(ConnectionString, GetFullyQualifiedName("GetMfStockChart") , ModuleId, ItemId);
+            return SqlHelper.ExecuteReader(ConnectionString, GetFullyQualifiedName("GetMfStockChart") , ModuleId, ItemId);
         }
 
         public override void AddMfStockChart(int ModuleId, string Content, int UserId)
@@ -106,19 +106,13 @@ namespace BelbeNo.Modules.MfStockChart
 
         public override int AddUserPortfolio(int Flag, int UserID, string Symbol,string Companyname)
         {
-            int outputParameter = 0;
-            outputParameter = SqlHelper.ExecuteNonQuery(ConnectionString, GetFullyQualifiedName("mfs_InsertUserPortfolio"),Flag,UserID,Symbol,Companyname);
-            return outputParameter;
+            return SqlHelper.ExecuteNonQuery(ConnectionString, GetFullyQualifiedName("mfs_InsertUserPortfolio"),Flag,UserID,Symbol,Companyname);
 
         }
 
         public override DataTable GetUserPortfolio(int UserID)
         {
-            DataSet ds;
-            DataTable dt;
-            ds = SqlHelper.ExecuteDataset(ConnectionString, GetFullyQualifiedName("mfs_GetUserPortfolio"), UserID);
-            dt = ds.Tables[0];
-            return dt;
+            return SqlHelper.ExecuteDataset(ConnectionString, GetFullyQualifiedName("mfs_GetUserPortfolio"), UserID).Tables[0];
 
         }
 
@@ -129,11 +123,7 @@ namespace BelbeNo.Modules.MfStockChart
 
         public override DataTable GetSymbols(string CompanyName)
         {
-            DataSet ds;
-            DataTable dt;
-            ds = SqlHelper.ExecuteDataset(ConnectionString, GetFullyQualifiedName("mfs_SymbolLookUp"), CompanyName);
-            dt = ds.Tables[0];
-            return dt;
+            return SqlHelper.ExecuteDataset(ConnectionString, GetFullyQualifiedName("mfs_SymbolLookUp"), CompanyName).Tables[0];
         }
         
         public override void mfs_StockSettings(int ModuleID, int iSearch, int idivService1, int idivService)
@@ -143,11 +133,7 @@ namespace BelbeNo.Modules.MfStockChart
 
         public override DataTable GetDivSettings(int ModuleID)
         {
-            DataSet ds;
-            DataTable dt;
-            ds = SqlHelper.ExecuteDataset(ConnectionString, GetFullyQualifiedName("mfs_GetDivSettings"), ModuleID);
-            dt = ds.Tables[0];
-            return dt;
+            return SqlHelper.ExecuteDataset(ConnectionString, GetFullyQualifiedName("mfs_GetDivSettings"), ModuleID).Tables[0];
         }
         #endregion
 

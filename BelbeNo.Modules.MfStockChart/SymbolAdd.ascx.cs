@@ -29,22 +29,21 @@ namespace BelbeNo.Modules.MfStockChart
 
         protected void btnAddClick(object sender, EventArgs e)
         {
-            string str = autocomplete.Text.Trim().ToUpper();
-            string strText = null;
+            string symbol = autocomplete.Text.Trim().ToUpper();
+            string quoteLine = null;
 
             try
             {
-                string url = "http://download.finance.yahoo.com/d/quotes.csv?s=" + str + "&f=nd1";
+                string url = "http://download.finance.yahoo.com/d/quotes.csv?s=" + symbol + "&f=nd1";
                 HttpWebRequest wr = (HttpWebRequest)WebRequest.Create(url);
                 using (HttpWebResponse hwrs = (HttpWebResponse)wr.GetResponse())
                 using (System.IO.StreamReader srs = new System.IO.StreamReader(hwrs.GetResponseStream(), Encoding.ASCII))
                 {
-                    strText = srs.ReadLine().Replace("\"", "");
+                    quoteLine = srs.ReadLine().Replace("\"", "");
                 }
-                string s = strText.ToString();
-                string[] s2 = s.Split(',');
+                string[] quoteFields = quoteLine.Split(',');
 
-                if (s2[1] == "N/A")
+                if (quoteFields[1] == "N/A")
                 {
                     lblMessage.ForeColor = Color.Red;
                     lblMessage.Text = "Invalid Symbol !!!!";
@@ -62,8 +61,8 @@ namespace BelbeNo.Modules.MfStockChart
                         objUserPortfolio.UserID = UserInfo.UserID;
                     }
 
-                    objUserPortfolio.Symbol = str;
-                    objUserPortfolio.Companyname = s2[0].ToString();
+                    objUserPortfolio.Symbol = symbol;
+                    objUserPortfolio.Companyname = quoteFields[0];
                     objUserPortfolio.Flag = 0;
                     MfStockChartController objMfStockCharts = new MfStockChartController();
 
@@ -99,10 +98,10 @@ namespace BelbeNo.Modules.MfStockChart
                     if (e.CommandName == "symbolDelete")
                     {
 
-                        int index = Convert.ToInt32(e.CommandArgument);
+                        int userPortfolioID = Convert.ToInt32(e.CommandArgument);
 
                         UserPortfolio objUserPortfolio = new UserPortfolio();
-                        objUserPortfolio.UserPortfolioID = index;
+                        objUserPortfolio.UserPortfolioID = userPortfolioID;
                         MfStockChartController objMfStockCharts = new MfStockChartController();
                         objMfStockCharts.DeleteUserPortfolio(objUserPortfolio);
                         lblMessage.ForeColor = Color.Green;

@@ -15,7 +15,7 @@ namespace LanbeVik
             {
                 client.Credentials = new System.Net.NetworkCredential("YOUR_USER_NAME", "YOUR_PASSWORD");
                 // Throws WebException on HTTP or authentication failure; the result is not used.
-                var data = client.DownloadString(uri);
+                client.DownloadString(uri);
             }
         }
     }

@@ -57,7 +57,6 @@ namespace BelbeNo.uAccordionTab
                     // drives the layout below; an empty or non-numeric tabType makes int.Parse
                     // throw.
                     selectedIndexText = library.GetPreValueAsString(int.Parse(dataTypeSelectedValue));
-                    String selectedIndex = library.GetPreValueAsString(Convert.ToInt32(settingNode.getProperty("tabType").Value));
                 }
 
                 if (!string.IsNullOrEmpty(contentNodeId))
